@@ -1,0 +1,17 @@
+// 
+//  CBClickError.cs
+//
+
+
+namespace ChartboostSDK
+{
+	/// <summary>
+	/// CBClickErrors
+	/// </summary>
+	public enum CBClickError {
+		UriInvalid,
+		UriUnrecognized,
+		AgeGateFailure,
+		Internal
+	}
+}

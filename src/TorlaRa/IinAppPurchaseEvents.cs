@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+namespace TorlaRa
+{
+	public interface IinAppPurchaseEvents  {
+	
+		void PurchaseSuccessful(string SKU);
+	}
+}
