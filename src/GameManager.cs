@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour
 	public GameObject timeBar;
 	public AudioSource SirenSound;
 	public int carIndex;
-	List<GameObject> endpointsList;
+	public List<GameObject> endpointsList;
 
 	public GameObject Ocean;
 

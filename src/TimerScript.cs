@@ -46,7 +46,7 @@ public class TimerScript : MonoBehaviour
 
 			if (minutesText == "00" && secondsText == "01") {				
 				print ("LEVEL FAILED");
-				gameObject.GetComponent<GameManager>().GameOverText.text = "Time Over";
+				gameObject.GetComponent<GameManager>().gameoverTextGM = "Time Over";
 				gameObject.GetComponent<GameManager>().LevelFailed ();			
 
 			}
