@@ -20,7 +20,7 @@ public class TimerScript : MonoBehaviour
         {
 			countDownSeconds -= Time.deltaTime;
 
-			float minutes = Mathf.Floor (countDownSeconds/60);
+			float minutes = Mathf.Floor (Mathf.RoundToInt (countDownSeconds) / 60);
 			float seconds = Mathf.RoundToInt (countDownSeconds % 60);
 
 			string minutesText = string.Empty;
