@@ -18,7 +18,7 @@ public abstract class GameTest : IDisposable
 	{
 		Console.SetOut (output);
 		Scenes.Register ();
-		PlayerPrefs.DeleteAll ();
+		PlayerPrefs.values.Clear ();
 		Time.timeScale = 1;
 		MainMenu.Feedback = false;
 		LoadingTimer.iterator = 0;

@@ -111,7 +111,6 @@ namespace UnityEngine
 
 		public static int GetInt (string key, int defaultValue = 0) { return values.TryGetValue (key, out int v) ? v : defaultValue; }
 		public static void SetInt (string key, int value) { values [key] = value; }
-		public static void DeleteAll () { values.Clear (); }
 	}
 
 	public static class Application
