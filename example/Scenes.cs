@@ -29,9 +29,9 @@ public static class Scenes
 	}
 
 	// A popup or panel that its TweenPosition slides from off screen (factor 0) to its place (factor 1).
-	static GameObject Panel (string name, bool shown = false, GameObject parent = null)
+	static GameObject Panel (string name, bool shown = false)
 	{
-		GameObject o = Make (name, parent);
+		GameObject o = Make (name);
 		TweenPosition t = o.AddComponent<TweenPosition> ();
 		t.from = new Vector3 (0, -1000, 0);
 		t.duration = 0.5f;

@@ -35,7 +35,7 @@ namespace UnityEngine
 			return AngleAxis (y, new Vector3 (0, 1, 0)) * AngleAxis (x, new Vector3 (1, 0, 0)) * AngleAxis (z, new Vector3 (0, 0, 1));
 		}
 
-		public static Quaternion AngleAxis (float angle, Vector3 axis)
+		static Quaternion AngleAxis (float angle, Vector3 axis)
 		{
 			double h = angle * Math.PI / 360;
 			float s = (float)Math.Sin (h);
