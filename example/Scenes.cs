@@ -196,6 +196,7 @@ public static class Scenes
 		gm.SirenSound = Make ("Siren").AddComponent<AudioSource> ();
 
 		UIManager ui = Make ("UIManager").AddComponent<UIManager> ();
+		ui.hornSound = Make ("Horn").AddComponent<AudioSource> ();
 		ui.Loading = Make ("Loading", active: false);
 		ui.Loading.AddComponent<Load> ();
 		typeof (UIManager).GetField ("btnTap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue (ui, Make ("BtnTap").AddComponent<AudioSource> ());

@@ -181,7 +181,7 @@ public class GameManager : MonoBehaviour
 	IEnumerator RemoveTweenVol()
 	{
 		
-		yield return new WaitForSeconds(1.0f);
+		yield return new WaitForSeconds(1.5f);
 		Destroy(BGSound.GetComponent<TweenVolume>());
 
 	}

@@ -21,8 +21,8 @@ public class GenerateOrder : MonoBehaviour
 			ServingObjects.Add (t);
 		}
 
-		// The array is sized by the number of items in the scene. Matches are stored in Order's
-		// sequence.
+		// The array is sized by the number of items in the scene, then cut to the matches, which are
+		// stored in Order's sequence.
 		OrderedObjects = new GameObject[temp.Length];
 		int c = 0;
 		for (int i = 0; i < Order.Length; i++) {
@@ -34,6 +34,7 @@ public class GenerateOrder : MonoBehaviour
 				}
 			}
 		}
+		System.Array.Resize (ref OrderedObjects, c);
 
 		// The int Range excludes the upper bound, so any index of the array can be picked, and
 		// exactly one order item is shown.

@@ -14,17 +14,18 @@ public class NewOrder : MonoBehaviour
 	{
 		GM = GameObject.Find ("GameManager").GetComponent <GameManager> ();
 		// This needs GO.OrderedObjects to be filled already. It has one fewer slot than GO, so the
-		// customer's current order can be left out.
+		// customer's current order can be left out, and is cut to the matches.
 		OrderedObjects = new GameObject[GO.OrderedObjects.Length -1];
 		int c = 0;
 		for (int i = 0; i < GO.OrderedObjects.Length; i++) {
 			for (int k = 0; k < Order.Length; k++) {
-				if (GO.OrderedObjects [i].name == Order [k].name && Order [i].name != GO.OrderName) {
-					OrderedObjects [c] = Order [i];
+				if (GO.OrderedObjects [i].name == Order [k].name && Order [k].name != GO.OrderName) {
+					OrderedObjects [c] = Order [k];
 					c++;
 				}
 			}
 		}
+		System.Array.Resize (ref OrderedObjects, c);
 
 		int RandomOrder = Random.Range (0, OrderedObjects.Length);
 		OrderedObjects [RandomOrder].SetActive (true);

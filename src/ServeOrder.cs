@@ -93,7 +93,7 @@ public class ServeOrder : MonoBehaviour {
 				SM.height = 3f;
 				gameObject.SetActive(false);
 				if (PlayerPrefs.GetInt("LevelNumber") >= 9 && CarMain.serveCounts == 0) {				
-					if (PlayerPrefs.GetInt("LevelNumber") <9 && AnimPlay) {
+					if (AnimPlay) {
 						AnimPlay = false;
 						GO.OrderSuccess ();
 						GM.Clap (GO.gameObject);

@@ -234,14 +234,14 @@ public class UIManager : MonoBehaviour {
 
     public void hornSoundPlay()
     {
-        if (!GM.SirenSound.isPlaying)
+        if (!hornSound.isPlaying)
         {
-            GM.SirenSound.Play();
+            hornSound.Play();
         }
     }
     public void hornSoundStop()
     {
-        GM.SirenSound.Stop();
+        hornSound.Stop();
     }
 
 }

@@ -29,7 +29,9 @@ public class GameplayTests : GameTest
 	[Fact]
 	public void LevelStartsWithTheChosenLevelVehicleAndOrderThenTheIntroEndsAtStart ()
 	{
+		Engine.scenes [4] += () => new GameObject ("Hay").tag = "Item";
 		Open (4, 2);
+		Assert.DoesNotContain (null, gm.GO.OrderedObjects);
 		Assert.True (Find ("Level4").activeSelf);
 		Assert.Equal (new[] { "Truck" }, gm.Cars.Where (c => c.activeSelf).Select (c => c.name));
 		Assert.Contains (Order, new[] { "Milk", "Eggs", "Corn" });
@@ -97,7 +99,7 @@ public class GameplayTests : GameTest
 		Run ("click UIManager SirenToggle");
 		Assert.True (gm.SirenSound.isPlaying);
 		Run ("click UIManager hornSoundStop", "click UIManager hornSoundPlay");
-		Assert.True (gm.SirenSound.isPlaying);
+		Assert.True (Get<AudioSource> ("Horn").isPlaying);
 		Run ("click UIManager SirenToggle");
 		Assert.False (gm.SirenSound.isPlaying);
 		Run ("click UIManager LiftUpBtnPressed");
@@ -154,10 +156,13 @@ public class GameplayTests : GameTest
 	[Fact]
 	public void FromLevel9TheSecondCustomerIsServedFartherOnWithAnotherOrder ()
 	{
+		// The second customer orders no Milk.
+		Engine.scenes [4] += () => Get<NewOrder> ("SecondCustomer").Order = Get<NewOrder> ("SecondCustomer").Order.Skip (1).ToArray ();
 		DriveToCustomer (9);
 		NewOrder second = Get<NewOrder> ("SecondCustomer");
+		Assert.DoesNotContain (null, second.OrderedObjects);
 		Assert.NotEqual (Order, second.OrderName);
-		Assert.Contains (second.OrderName, new[] { "Milk", "Eggs", "Corn" });
+		Assert.Contains (second.OrderName, new[] { "Eggs", "Corn" });
 		Run ("tap " + Order, "wait 4");
 		Assert.Equal (1, CarMain.serveCounts);
 		Assert.Equal (second.transform.position, Find ("EndPoint0").transform.position);
