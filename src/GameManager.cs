@@ -145,10 +145,10 @@ public class GameManager : MonoBehaviour
 
 	public void StartingPoint()
 	{
-		Transform StartObj = Levels[PlayerPrefs.GetInt("LevelNumber", 0)].transform.FindChild("START").transform;
+		Transform StartObj = Levels[PlayerPrefs.GetInt("LevelNumber", 0)].transform.FindChild("START");
 
-		Cars[CarMain.CarNumber].transform.position = StartObj.transform.position;
-		Cars[CarMain.CarNumber].transform.rotation = StartObj.transform.rotation;
+		Cars[CarMain.CarNumber].transform.position = StartObj.position;
+		Cars[CarMain.CarNumber].transform.rotation = StartObj.rotation;
 
 		// The rigidbody stays frozen at the start point until StartCar is called.
 		StopCar ();
@@ -412,7 +412,7 @@ public class GameManager : MonoBehaviour
 
 	private IEnumerator ClappAnim(GameObject temp)
 	{
-		GameObject girl = temp.gameObject.transform.FindChild("girl").gameObject;
+		GameObject girl = temp.transform.FindChild("girl").gameObject;
 		// The clap sound does not restart if it is already playing, and stays silent when sound is
 		// off. The animation lasts 4 seconds.
 		if(!girl.GetComponent<AudioSource>().isPlaying && AppController.IsSound)
@@ -425,7 +425,7 @@ public class GameManager : MonoBehaviour
 		{
 			girl.GetComponent<AudioSource>().Stop();
 		}
-		temp.gameObject.transform.FindChild("girl").GetComponent<Animator>().SetBool("Clap", false);
+		temp.transform.FindChild("girl").GetComponent<Animator>().SetBool("Clap", false);
 
 	}
 

@@ -53,7 +53,7 @@ public class GenerateOrder : MonoBehaviour
 	void LateUpdate ()
 	{
 		// GM.Bus is followed every frame, so after a car switch the girl faces the new car.
-		transform.FindChild ("girl").transform.LookAt (GM.Bus.transform);
+		transform.FindChild ("girl").LookAt (GM.Bus.transform);
 	}
 
 	public void OrderFailed ()

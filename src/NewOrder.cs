@@ -51,7 +51,7 @@ public class NewOrder : MonoBehaviour
 
 	void LateUpdate ()
 	{
-		gameObject.transform.LookAt (GM.Bus.transform);
+		transform.LookAt (GM.Bus.transform);
 	}
 
 	public void OrderFailed ()

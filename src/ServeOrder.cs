@@ -23,7 +23,7 @@ public class ServeOrder : MonoBehaviour {
 		EndPoint = GameObject.FindGameObjectWithTag("EndPoint").GetComponent<EndPointCollision>();
 		target2 = GameObject.FindGameObjectWithTag("Destination").transform;
 		if (PlayerPrefs.GetInt("LevelNumber") >= 9) {
-			target3 = EndPoint.NO.gameObject.transform;
+			target3 = EndPoint.NO.transform;
 		}
 		GM = GameObject.Find ("GameManager").GetComponent<GameManager> ();
 		ColliderObjects = GameObject.FindGameObjectWithTag ("DetectedItem");
@@ -45,18 +45,18 @@ public class ServeOrder : MonoBehaviour {
 					print ("GO Name " + GO.OrderName);
 					print ("collider name " + hit.collider.gameObject.name);
 					if (hit.collider.gameObject.name == GO.OrderName && CarMain.serveCounts == 0) {
-						hit.collider.gameObject.transform.FindChild ("Indication").gameObject.SetActive (false);
+						hit.collider.transform.FindChild ("Indication").gameObject.SetActive (false);
 						move = true;
-						hit.collider.gameObject.transform.LookAt (target);
+						hit.collider.transform.LookAt (target);
 					} else if (CarMain.serveCounts == 1) {
 						print ("count 1");
 						if (EndPoint.NO) {
 							print ("Endpoint.NO ");
 							if (hit.collider.gameObject.name == EndPoint.NO.OrderName) {
 								print ("Got");
-								hit.collider.gameObject.transform.FindChild ("Indication").gameObject.SetActive (false);
+								hit.collider.transform.FindChild ("Indication").gameObject.SetActive (false);
 								move1 = true;
-								hit.collider.gameObject.transform.LookAt (target);
+								hit.collider.transform.LookAt (target);
 							}
 						}
 					}
@@ -77,7 +77,7 @@ public class ServeOrder : MonoBehaviour {
 			}else{
 				target = target3;	
 			}
-			gameObject.transform.LookAt (target);
+			transform.LookAt (target);
 		}
 
 		if (col.tag == "Destination" || col.tag == "NewOrder" ) {

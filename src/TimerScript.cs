@@ -33,7 +33,7 @@ public class TimerScript : MonoBehaviour
 			}
 
 			if (seconds < 10f) {
-				secondsText = "0"+Mathf.RoundToInt(seconds).ToString ();
+				secondsText = "0"+seconds.ToString ();
 			} else {
 				secondsText = seconds.ToString ();
 			}

@@ -65,9 +65,7 @@ public class UIControllerEdy : MonoBehaviour {
 
 	public void isBrake(bool brake){
 		
-		int temp = brake ? 1 : 0;
-
-		CarControl.isBrake = temp;
+		CarControl.isBrake = brake ? 1 : 0;
 	}
 
 	public void changeCamera(){
