@@ -405,14 +405,14 @@ public class GameManager : MonoBehaviour
 
 	#region clap
 
-	public void Clap(GameObject temp)
+	public void Clap(GameObject customer)
 	{
-		StartCoroutine(ClappAnim(temp));
+		StartCoroutine(ClappAnim(customer));
 	}
 
-	private IEnumerator ClappAnim(GameObject temp)
+	private IEnumerator ClappAnim(GameObject customer)
 	{
-		GameObject girl = temp.transform.FindChild("girl").gameObject;
+		GameObject girl = customer.transform.FindChild("girl").gameObject;
 		// The clap sound does not restart if it is already playing, and stays silent when sound is
 		// off. The animation lasts 4 seconds.
 		if(!girl.GetComponent<AudioSource>().isPlaying && AppController.IsSound)
@@ -425,7 +425,7 @@ public class GameManager : MonoBehaviour
 		{
 			girl.GetComponent<AudioSource>().Stop();
 		}
-		temp.transform.FindChild("girl").GetComponent<Animator>().SetBool("Clap", false);
+		customer.transform.FindChild("girl").GetComponent<Animator>().SetBool("Clap", false);
 
 	}
 

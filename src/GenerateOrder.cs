@@ -15,19 +15,19 @@ public class GenerateOrder : MonoBehaviour
 	public void GetObjects ()
 	{
 		// This appends to ServingObjects without clearing it first.
-		GameObject[] temp = GameObject.FindGameObjectsWithTag ("Item");
-		print ("temp count "+temp.Length);
-		foreach (GameObject t in temp) {
-			ServingObjects.Add (t);
+		GameObject[] items = GameObject.FindGameObjectsWithTag ("Item");
+		print ("items count "+items.Length);
+		foreach (GameObject item in items) {
+			ServingObjects.Add (item);
 		}
 
 		// The array is sized by the number of items in the scene, then cut to the matches, which are
 		// stored in Order's sequence.
-		OrderedObjects = new GameObject[temp.Length];
+		OrderedObjects = new GameObject[items.Length];
 		int c = 0;
 		for (int i = 0; i < Order.Length; i++) {
-			for (int k = 0; k < temp.Length; k++) {
-				if (Order [i].name == temp [k].name) {
+			for (int k = 0; k < items.Length; k++) {
+				if (Order [i].name == items [k].name) {
 					OrderedObjects [c] = Order [i];
 					c++;
 					print ("go went gone !!");

@@ -36,14 +36,14 @@ public class NewOrder : MonoBehaviour
 		// they can be carried and can fall.
 		if (CarMain.CarNumber == 0) {
 			
-			GameObject t = GM.Bus.transform.FindChild ("trolley").gameObject;
-			t.transform.FindChild ("Back").GetComponent <BoxCollider>().enabled = true;
+			GameObject trolley = GM.Bus.transform.FindChild ("trolley").gameObject;
+			trolley.transform.FindChild ("Back").GetComponent <BoxCollider>().enabled = true;
 
-			GameObject[] temp = GameObject.FindGameObjectsWithTag ("Order");
-			foreach (GameObject e in temp) {
+			GameObject[] orders = GameObject.FindGameObjectsWithTag ("Order");
+			foreach (GameObject e in orders) {
 				e.GetComponent <Rigidbody>().isKinematic = false;
 			}
-			t.GetComponent <Rigidbody>().constraints = RigidbodyConstraints.None;
+			trolley.GetComponent <Rigidbody>().constraints = RigidbodyConstraints.None;
 		}
 
 
