@@ -1,4 +1,4 @@
-// Jobs 11 to 21: the gameplay scene, opened from the level selection as the game opens it.
+// The gameplay scene, opened from the level selection as the game opens it.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Jobs 1 to 10: menu, vehicle selection, level selection and loading, driven through the example
+// Menu, vehicle selection, level selection and loading, driven through the example
 // host's scenes and commands.
 using System;
 using System.IO;
