@@ -241,11 +241,11 @@ public class GameManager : MonoBehaviour
 
 		gameState = GameState.InGame;
 		currentCamTarget = Bus;
-		foreach (Transform Eng in Bus.transform)
+		foreach (Transform child in Bus.transform)
 		{
-			if (Eng.name == "engineidle")
+			if (child.name == "engineidle")
 			{
-				Eng.gameObject.SetActive(true);
+				child.gameObject.SetActive(true);
 			}
 		}
 
@@ -298,17 +298,17 @@ public class GameManager : MonoBehaviour
 	#region reverse sound
 
 	public void StopReverseSound() {
-		foreach (Transform Eng in Bus.transform) {
-			if (Eng.name == "reversebeep") {
-				Eng.gameObject.GetComponent<AudioSource>().volume = 0;
+		foreach (Transform child in Bus.transform) {
+			if (child.name == "reversebeep") {
+				child.gameObject.GetComponent<AudioSource>().volume = 0;
 			}
 		}
 	}
 
 	public void PlayReverseSound() {
-		foreach (Transform Eng in Bus.transform) {
-			if (Eng.name == "reversebeep") {
-				Eng.gameObject.GetComponent<AudioSource>().volume = 1;
+		foreach (Transform child in Bus.transform) {
+			if (child.name == "reversebeep") {
+				child.gameObject.GetComponent<AudioSource>().volume = 1;
 			}
 		}
 	}
@@ -326,9 +326,9 @@ public class GameManager : MonoBehaviour
 		}
 
 		gameState = GameState.LevelSuccess;
-		foreach (Transform Eng in Bus.transform) {
-			if (Eng.name == "reversebeep") {
-				Eng.gameObject.SetActive (false);
+		foreach (Transform child in Bus.transform) {
+			if (child.name == "reversebeep") {
+				child.gameObject.SetActive (false);
 			}
 		}
 		StopCar ();
@@ -350,11 +350,11 @@ public class GameManager : MonoBehaviour
 
 		gameState = GameState.LevelFail;
 		Map.SetActive(false);
-		foreach (Transform Eng in Bus.transform)
+		foreach (Transform child in Bus.transform)
 		{ 
-			if (Eng.name == "reversebeep")
+			if (child.name == "reversebeep")
 			{
-				Eng.gameObject.SetActive(false);
+				child.gameObject.SetActive(false);
 			}
 		}
 
